@@ -1,0 +1,156 @@
+using UnityEngine;
+using System.Collections;
+
+public class FollowPointAI : MonoBehaviour {
+ 
+	public float moveSpeed = 3f;
+	public int rotationSpeed = 120;
+  	private float next;
+	public Transform Player;
+	public Transform RobotPlayer;
+	Transform targetobj;
+	public float stop;
+	public Transform myTransform;     
+	public GameObject[] Points;
+    int  index;
+    public GameObject currentPoint;
+    /// <summary>
+    /// normal and attack are static, so every FollowPointAI shares one mode; any instance's Start
+    /// or MoveTowardsPlayer switches them all.
+    /// </summary>
+    public static bool normal;
+	public float range = 100f;
+	public float range2 = 100f;
+	public static bool attack=false;
+
+	public float Damage_hp;
+	public AudioClip Shoot_Sound;
+	public GameObject shootSound;
+	public AudioClip hit_Sound;
+	private GamStats stats;
+	public bool isCalled;
+
+
+	
+	void Start () {
+		
+		myTransform = gameObject.transform;
+		
+		Points=GameObject.FindGameObjectsWithTag("WayPoint"); 
+		// Integer Random.Range excludes the upper bound, giving 0 to Length-1; with no "WayPoint"
+		// objects, Points[0] throws.
+		index = Random.Range(0,Points.Length);
+		currentPoint = Points[index];	
+		targetobj=currentPoint.transform;
+		normal=true;
+		attack=false;
+		stats=GameObject.FindObjectOfType<GamStats>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		Vector3 pos=transform.position;
+		// SampleHeight is relative to the terrain's origin, so the terrain's world y is added to
+		// keep the enemy on the ground.
+		pos.y=Terrain.activeTerrain.SampleHeight(transform.position)+Terrain.activeTerrain.transform.position.y;
+		transform.position=pos;
+
+
+		if(normal)
+		{
+			moveSpeed=3;
+			float distance = Vector3.Distance(myTransform.position,targetobj.position);
+			if(distance<=range2 && distance>=(range))
+			{
+				// At 60 fps, 120 * 0.0167 is about 2; Slerp clamps t to 1, so the turn snaps
+				// straight to the target.
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+			}
+			
+			else if(distance<=range && distance>stop)
+			{
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.position+=myTransform.forward*moveSpeed*Time.deltaTime;
+			}
+			
+			else if(distance<=stop)
+			{
+				index ++;
+				// At the last index, Start runs again, picking a fresh random point and resetting
+				// both static modes.
+				if(index > Points.Length-2)
+				{
+					Start();
+				}
+				else
+				{
+					currentPoint=Points[index];	
+				}
+				targetobj=currentPoint.transform;
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+			}
+		}
+		
+		else if(attack)
+		{
+			moveSpeed=8;
+			float distance = Vector3.Distance(myTransform.position,Player.position);
+			
+			if(distance<=range2 && distance>=stop)
+			{
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(Player.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(Player.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.position+=myTransform.forward*moveSpeed*Time.deltaTime;
+				this.myTransform.GetComponent<Animator>().Play("ZombieRun");
+
+			}
+			
+			else if(distance>=5f) 
+			{
+				// Reached when closer than stop or farther than range2, and 5 or more away. Damage
+				// lands every frame here, so Damage_hp 0.1 at 60 fps drains 6 HP a second.
+				Debug.Log("distance"+distance);
+				myTransform.LookAt(RobotPlayer);			
+				myTransform.GetComponent<Animator>().Play("ZombieScream");
+				
+				Decrese_Hp();
+				if(!shootSound.GetComponent<AudioSource>().isPlaying)
+				{
+				}
+				StartCoroutine(sparkplayer());
+
+			
+			}
+		
+		}
+
+	}
+	
+	public void MoveTowardsPlayer()
+	{
+		attack =true;
+		normal=false;
+		Debug.Log("I called by message");
+	}
+	
+	
+	public void Decrese_Hp()
+	{
+		stats.CalculatePlayerHealth(Damage_hp);
+	}
+	
+	IEnumerator sparkplayer()
+	{
+		if(!isCalled)
+		{
+			isCalled=true;
+			yield return new WaitForSeconds(4);
+			
+			yield return new WaitForSeconds(1);
+			isCalled=false;
+		}
+		
+	}
+
+}

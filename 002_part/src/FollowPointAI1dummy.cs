@@ -1,0 +1,158 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Same logic as FollowPointAI over "dummyPOint" objects; its static normal and attack are separate
+/// from FollowPointAI's.
+/// </summary>
+public class FollowPointAI1dummy : MonoBehaviour {
+ 
+	public float moveSpeed = 3f;
+	public int rotationSpeed = 120;
+  	private float next;
+	public Transform Player;
+	public Transform RobotPlayer;
+	Transform targetobj;
+	public float stop;
+	public Transform myTransform;     
+	public GameObject[] Points;
+    int  index;
+    public GameObject currentPoint;
+    /// <summary>
+    /// Static, so one Start or MoveTowardsPlayer call changes the mode of every
+    /// FollowPointAI1dummy.
+    /// </summary>
+    public static bool normal;
+	public float range = 100f;
+	public float range2 = 100f;
+	public static bool attack=false;
+
+	public float Damage_hp;
+	public AudioClip Shoot_Sound;
+	public GameObject shootSound;
+	public AudioClip hit_Sound;
+	private GamStats stats;
+	public bool isCalled;
+
+
+	
+	void Start () {
+		
+		myTransform = gameObject.transform;
+		
+		Points=GameObject.FindGameObjectsWithTag("dummyPOint"); 
+		// Integer Random.Range excludes Length, so index is 0 to Length-1; an empty tag search
+		// makes Points[0] throw.
+		index = Random.Range(0,Points.Length);
+		currentPoint = Points[index];	
+		targetobj=currentPoint.transform;
+		normal=true;
+		attack=false;
+		stats=GameObject.FindObjectOfType<GamStats>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		Vector3 pos=transform.position;
+		// SampleHeight is relative to the terrain, so the terrain's world y is added back.
+		pos.y=Terrain.activeTerrain.SampleHeight(transform.position)+Terrain.activeTerrain.transform.position.y;
+		transform.position=pos;
+
+
+		if(normal)
+		{
+			moveSpeed=8;
+			float distance = Vector3.Distance(myTransform.position,targetobj.position);
+			if(distance<=range2 && distance>=(range))
+			{
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+			}
+			
+			else if(distance<=range && distance>stop)
+			{
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.position+=myTransform.forward*moveSpeed*Time.deltaTime;
+			}
+			
+			else if(distance<=stop)
+			{
+				index ++;
+				// At the last index, Start runs again, choosing a new random point and setting
+				// normal back to true.
+				if(index > Points.Length-2)
+				{
+					Start();
+				}
+				else
+				{
+					currentPoint=Points[index];	
+				}
+				targetobj=currentPoint.transform;
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(targetobj.position-myTransform.position),rotationSpeed*Time.deltaTime);
+			}
+		}
+		
+		else if(attack)
+		{
+			moveSpeed=8;
+			float distance = Vector3.Distance(myTransform.position,Player.position);
+			
+			if(distance<=range2 && distance>=stop)
+			{
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(Player.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.rotation=Quaternion.Slerp(myTransform.rotation,Quaternion.LookRotation(Player.position-myTransform.position),rotationSpeed*Time.deltaTime);
+				myTransform.position+=myTransform.forward*moveSpeed*Time.deltaTime;
+				this.myTransform.GetComponent<Animator>().Play("ZombieRun");
+
+			}
+			
+			else if(distance<=20f) 
+			{
+				// Reached when closer than stop or farther than range2, and only within 20; health
+				// drops by Damage_hp every frame here.
+				Debug.Log("distance"+distance);
+				myTransform.LookAt(RobotPlayer);			
+				myTransform.GetComponent<Animator>().Play("ZombieScream");
+				
+				Decrese_Hp();
+				if(!shootSound.GetComponent<AudioSource>().isPlaying)
+				{
+				}
+				StartCoroutine(sparkplayer());
+
+			
+			}
+		
+		}
+
+	}
+	
+	public void MoveTowardsPlayer()
+	{
+		attack =true;
+		normal=false;
+		Debug.Log("I called by message");
+	}
+	
+	
+	public void Decrese_Hp()
+	{
+		stats.CalculatePlayerHealth(Damage_hp);
+	}
+	
+	IEnumerator sparkplayer()
+	{
+		// isCalled stays true for 5 seconds of scaled time, so calls in between return at once.
+		if(!isCalled)
+		{
+			isCalled=true;
+			yield return new WaitForSeconds(4);
+			
+			yield return new WaitForSeconds(1);
+			isCalled=false;
+		}
+		
+	}
+
+}
