@@ -1,6 +1,25 @@
 [System.Serializable]
 public partial class SmoothLookAt : UnityEngine.MonoBehaviour
 {
+    public UnityEngine.Transform target;
+    public float distanceMin;
+    public float distanceMax;
+    public float distanceInitial;
+    public float distanceCurrent;
+    public float scrollSpeed;
+    public float xSpeed;
+    public float ySpeed;
+    public float x;
+    public float y;
+    public int yMinLimit;
+    public int yMaxLimit;
+    public UnityEngine.Vector2 startPos;
+    public bool right;
+    public bool left;
+    public bool upperRight;
+    public bool upperLeft;
+    public UnityEngine.Matrix4x4 calibrationMatrix;
+
     public SmoothLookAt()
     {
         distanceMin = 10.0f;

@@ -1,6 +1,9 @@
 [System.Serializable]
 public partial class TimedObjectDestructor : UnityEngine.MonoBehaviour
 {
+    public float timeOut;
+    public bool detachChildren;
+
     public TimedObjectDestructor()
     {
         timeOut = 1.0f;

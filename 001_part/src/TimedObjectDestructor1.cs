@@ -1,6 +1,9 @@
 [System.Serializable]
 public partial class TimedObjectDestructor1 : UnityEngine.MonoBehaviour
 {
+    public float timeOut;
+    public bool detachChildren;
+
     public TimedObjectDestructor1()
     {
         timeOut = 1.0f;
