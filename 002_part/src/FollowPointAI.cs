@@ -106,9 +106,9 @@ public class FollowPointAI : MonoBehaviour {
 
 			}
 			
-			else if(distance>=5f) 
+			else if(distance<=5f) 
 			{
-				// Reached when closer than stop or farther than range2, and 5 or more away. Damage
+				// Reached when closer than stop or farther than range2, and only within 5. Damage
 				// lands every frame here, so Damage_hp 0.1 at 60 fps drains 6 HP a second.
 				Debug.Log("distance"+distance);
 				myTransform.LookAt(RobotPlayer);			

@@ -38,7 +38,8 @@ public class IdleAI : MonoBehaviour {
 	void Start () {
 		
 		myTransform = gameObject.transform;
-		// index is not reset here; on the first run it is 0, and later it keeps its current value.
+		// index goes back to 0, so each lap starts again from Points[0].
+		index=0;
 		currentPoint = Points[index];	
 		targetobj=currentPoint.transform;
 		normal=true;
