@@ -51,7 +51,7 @@ namespace UnityEngine
 		public void Play(string stateName) { state = stateName; }
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class Animation : Component
 	{
