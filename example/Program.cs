@@ -91,7 +91,8 @@ static class Program
 		stats.BtnAction("ok");
 		for (int second = 1; second <= 4; second++)
 		{
-			Play(1);
+			for (int frame = 0; frame < 5; frame++)
+				Engine.Frame(0.2f);
 			Console.WriteLine("{0} s: zombie at {1}, timer {2}", second, zombie.transform.position, stats.timer.text);
 		}
 		zombie.gameObject.SendMessage("MoveTowardsPlayer");
@@ -104,11 +105,5 @@ static class Program
 		Console.WriteLine("player health {0}; open menu: {1}; timer {2}", stats.PlayerHP.value,
 			string.Join(", ", stats.Menues.Where(menu => menu.activeSelf).Select(menu => menu.name)), stats.timer.text);
 		return stats.Menues[2].activeSelf ? 0 : 1;
-	}
-
-	static void Play(float seconds)
-	{
-		for (int frame = 0; frame < seconds * 5; frame++)
-			Engine.Frame(0.2f);
 	}
 }
