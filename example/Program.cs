@@ -58,7 +58,7 @@ public static class Level
 		ai.RobotPlayer.parent = ai.Player;
 		ai.shootSound = Make("ZombieSound");
 		ai.shootSound.AddComponent<AudioSource>();
-		ai.Damage_hp = 10;
+		ai.Damage_hp = 100;
 		ai.stop = 3;
 		ai.range = 30;
 		ai.range2 = 60;

@@ -45,6 +45,7 @@ public class GamStatsTests : EngineTest
 		Assert.True(stats.Die_Camera.activeSelf);
 		Assert.False(stats.HudCanvas.activeSelf);
 		Assert.False(stats.audio_Obj.activeSelf);
+		Assert.DoesNotContain("interstitial", Printed(() => stats.CalculatePlayerHealth(10)));
 		Play(2.9f);
 		Assert.False(stats.Menues[2].activeSelf);
 		Play(0.1f);

@@ -25,11 +25,11 @@ public class ZombieTests : EngineTest
 		GameObject sound = Level.Make("Sound");
 		sound.AddComponent<AudioSource>();
 		ai.shootSound = sound;
-		ai.Damage_hp = 10f;
+		ai.Damage_hp = 100f;
 	}
 
 	[Fact]
-	public void FollowPointAIWalksOnTheGroundThenRunsAtThePlayerAndHurtsEachFrame()
+	public void FollowPointAIWalksOnTheGroundThenRunsAtThePlayerAndHurtsItEverySecond()
 	{
 		GamStats stats = Level.Stats();
 		Terrain ground = Ground();
@@ -146,7 +146,7 @@ public class ZombieTests : EngineTest
 		}
 		Assert.True(visited.Count > 6);
 		for (int lap = 0; lap < visited.Count; lap++)
-			Assert.Equal(lap % 2 == 0 ? "A" : "B", visited[lap]);
+			Assert.Equal(points[lap % 3].name, visited[lap]);
 	}
 
 	[Fact]
@@ -172,7 +172,7 @@ public class ZombieTests : EngineTest
 	}
 
 	[Fact]
-	public void HeliWayFliesItsPointsInOrderHoldsAtTheSecondLastThenChasesThePlayer()
+	public void HeliWayFliesItsPointsInOrderHoldsAtTheLastThenChasesThePlayer()
 	{
 		HeliWay heli = Walker<HeliWay>(Vector3.zero, 1, 100);
 		heli.Points = new[] { Level.Make("A"), Level.Make("B"), Level.Make("C") };
@@ -185,10 +185,10 @@ public class ZombieTests : EngineTest
 		Play(6);
 		Assert.Same(heli.Points[1], heli.currentPoint);
 		Play(20);
-		Assert.True(Vector3.Distance(heli.transform.position, heli.Points[1].transform.position) <= 1);
+		Assert.True(Vector3.Distance(heli.transform.position, heli.Points[2].transform.position) <= 1);
 		heli.gameObject.SendMessage("MoveTowardsPlayer");
 		Play(1);
 		Assert.True(heli.GetComponent<Animation>().IsPlaying("run"));
-		Assert.Equal(27, Vector3.Distance(heli.transform.position, heli.Player.position), 0);
+		Assert.Equal(28, Vector3.Distance(heli.transform.position, heli.Player.position), 0);
 	}
 }

@@ -77,9 +77,9 @@ public class FollowPointAI : MonoBehaviour {
 			else if(distance<=stop)
 			{
 				index ++;
-				// At the last index, Start runs again, picking a fresh random point and resetting
+				// Past the last index, Start runs again, picking a fresh random point and resetting
 				// both static modes.
-				if(index > Points.Length-2)
+				if(index > Points.Length-1)
 				{
 					Start();
 				}
@@ -109,7 +109,7 @@ public class FollowPointAI : MonoBehaviour {
 			else if(distance<=5f) 
 			{
 				// Reached when closer than stop or farther than range2, and only within 5. Damage
-				// lands every frame here, so Damage_hp 0.1 at 60 fps drains 6 HP a second.
+				// is scaled by deltaTime, so Damage_hp is the HP drained per second.
 				Debug.Log("distance"+distance);
 				myTransform.LookAt(RobotPlayer);			
 				myTransform.GetComponent<Animator>().Play("ZombieScream");
@@ -137,7 +137,7 @@ public class FollowPointAI : MonoBehaviour {
 	
 	public void Decrese_Hp()
 	{
-		stats.CalculatePlayerHealth(Damage_hp);
+		stats.CalculatePlayerHealth(Damage_hp*Time.deltaTime);
 	}
 	
 	IEnumerator sparkplayer()

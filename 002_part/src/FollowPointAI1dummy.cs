@@ -78,9 +78,9 @@ public class FollowPointAI1dummy : MonoBehaviour {
 			else if(distance<=stop)
 			{
 				index ++;
-				// At the last index, Start runs again, choosing a new random point and setting
+				// Past the last index, Start runs again, choosing a new random point and setting
 				// normal back to true.
-				if(index > Points.Length-2)
+				if(index > Points.Length-1)
 				{
 					Start();
 				}
@@ -110,7 +110,7 @@ public class FollowPointAI1dummy : MonoBehaviour {
 			else if(distance<=20f) 
 			{
 				// Reached when closer than stop or farther than range2, and only within 20; health
-				// drops by Damage_hp every frame here.
+				// drops by Damage_hp a second here.
 				Debug.Log("distance"+distance);
 				myTransform.LookAt(RobotPlayer);			
 				myTransform.GetComponent<Animator>().Play("ZombieScream");
@@ -138,7 +138,7 @@ public class FollowPointAI1dummy : MonoBehaviour {
 	
 	public void Decrese_Hp()
 	{
-		stats.CalculatePlayerHealth(Damage_hp);
+		stats.CalculatePlayerHealth(Damage_hp*Time.deltaTime);
 	}
 	
 	IEnumerator sparkplayer()

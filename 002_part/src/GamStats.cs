@@ -100,7 +100,7 @@ public GameObject Dummy_zombies;
 		PlayerHP.value-=hp;
 
 		// The slider clamps value to minValue, so this fires only when minValue is 0 or lower.
-		if(PlayerHP.value<=0)
+		if(PlayerHP.value<=0 && !playerDie)
 		{
 		PlayerCamera.SetActive(false);
 		Die_Camera.SetActive(true);
@@ -118,8 +118,8 @@ public GameObject Dummy_zombies;
 	
 	
 	/// <summary>
-	/// WaitForSeconds uses scaled time, so this stalls while timeScale is 0; playerDie is set only
-	/// after the wait.
+	/// WaitForSeconds uses scaled time, so this stalls while timeScale is 0; playerDie is set before
+	/// the wait, so the death steps run once.
 	/// </summary>
 	IEnumerator PLDie()
 	{
@@ -127,13 +127,13 @@ public GameObject Dummy_zombies;
 		print("print from PLDie ");
 		if(!playerDie)
 		{
+			playerDie=true;
 			yield return new WaitForSeconds(3);
 		Debug.Log("Health Zero");
 			LoadMenu(2);
 			if(audio_Obj)
 		audio_Obj.SetActive(false);
 			Time.timeScale=0;
-			playerDie=true;
 		}
 	}
 
@@ -262,7 +262,6 @@ public GameObject Dummy_zombies;
 		}
 			if(name == "Next")
 			{
-				AdsTest._ShowAdmobIntertitial();
 				print("print from Next ");
 			Application.LoadLevel(Application.loadedLevel+1);
 				Time.timeScale=1;
@@ -276,7 +275,6 @@ public GameObject Dummy_zombies;
 			else if(name == "Replay")
 			{
 				print("print from Replay ");
-				AdsTest._ShowAdmobIntertitial();
 				Application.LoadLevel(Application.loadedLevel);
 				Time.timeScale=1;
 			}

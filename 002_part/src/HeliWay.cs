@@ -52,9 +52,9 @@ public class HeliWay : MonoBehaviour {
 			else if(distance<=stop)
 			{
 				index ++;
-				// Past Length-2, currentPoint is kept, so the craft holds at Points[Length-2]
+				// Past Length-1, currentPoint is kept, so the craft holds at Points[Length-1]
 				// while index keeps rising each frame.
-				if(index > Points.Length-2)
+				if(index > Points.Length-1)
 				{
 				}
 				else

@@ -77,7 +77,7 @@ public class IdleAI : MonoBehaviour {
 			else if(distance<=stop)
 			{
 				index ++;
-				if(index > Points.Length-2)
+				if(index > Points.Length-1)
 				{
 					Start();
 				}
@@ -107,7 +107,7 @@ public class IdleAI : MonoBehaviour {
 			else if(distance<=20f)
 			{
 				// Reached when closer than stop or farther than range2, and within 20; Damage_hp
-				// is taken every frame.
+				// is taken per second.
 				Debug.Log("distance"+distance);
 				myTransform.LookAt(RobotPlayer);			
 				// StopAll ends any other clip so attack2 plays alone.
@@ -136,7 +136,7 @@ public class IdleAI : MonoBehaviour {
 	
 	public void Decrese_Hp()
 	{
-		stats.CalculatePlayerHealth(Damage_hp);
+		stats.CalculatePlayerHealth(Damage_hp*Time.deltaTime);
 	}
 	
 	IEnumerator sparkplayer()
