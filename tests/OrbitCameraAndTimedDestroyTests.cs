@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Part1Tests : EngineTest
+public class OrbitCameraAndTimedDestroyTests : EngineTest
 {
 	static SmoothLookAt Orbit(Vector3 target)
 	{
