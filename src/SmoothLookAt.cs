@@ -52,37 +52,37 @@ public partial class SmoothLookAt : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Input.touchCount > 0)
         {
-            UnityEngine.Touch touchOne = UnityEngine.Input.touches[0];
-            switch (touchOne.phase)
+            UnityEngine.Touch touchZero = UnityEngine.Input.touches[0];
+            switch (touchZero.phase)
             {
                 case UnityEngine.TouchPhase.Began:
-                    startPos = touchOne.position;
+                    startPos = touchZero.position;
                     break;
                 case UnityEngine.TouchPhase.Moved:
                     // The offset is measured from where the touch began, not from the last frame.
                     // A held 180 px drag adds 2 degrees every Moved frame. A zero offset changes
                     // neither the angle nor the flags.
-                    if (UnityEngine.Mathf.Sign(touchOne.position.x - startPos.x) > 0)
+                    if (UnityEngine.Mathf.Sign(touchZero.position.x - startPos.x) > 0)
                     {
-                        x += (touchOne.position.x - startPos.x) / 90;
+                        x += (touchZero.position.x - startPos.x) / 90;
                         right = true;
                         left = false;
                     }
-                    else if (UnityEngine.Mathf.Sign(touchOne.position.x - startPos.x) < 0)
+                    else if (UnityEngine.Mathf.Sign(touchZero.position.x - startPos.x) < 0)
                     {
-                        x += (touchOne.position.x - startPos.x) / 90;
+                        x += (touchZero.position.x - startPos.x) / 90;
                         left = true;
                         right = false;
                     }
-                    if (UnityEngine.Mathf.Sign(touchOne.position.y - startPos.y) > 0)
+                    if (UnityEngine.Mathf.Sign(touchZero.position.y - startPos.y) > 0)
                     {
-                        y -= (touchOne.position.y - startPos.y) / 90;
+                        y -= (touchZero.position.y - startPos.y) / 90;
                         upperRight = true;
                         upperLeft = false;
                     }
-                    else if (UnityEngine.Mathf.Sign(touchOne.position.y - startPos.y) < 0)
+                    else if (UnityEngine.Mathf.Sign(touchZero.position.y - startPos.y) < 0)
                     {
-                        y -= (touchOne.position.y - startPos.y) / 90;
+                        y -= (touchZero.position.y - startPos.y) / 90;
                         upperLeft = true;
                         upperRight = false;
                     }
@@ -117,10 +117,10 @@ public partial class SmoothLookAt : UnityEngine.MonoBehaviour
                 UnityEngine.Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
                 UnityEngine.Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 
-                UnityEngine.Vector2 prevTouchDeltaMag = touchZeroPrevPos - touchOnePrevPos;
-                UnityEngine.Vector2 touchDeltaMag = touchZero.position - touchOne.position;
+                UnityEngine.Vector2 prevTouchDelta = touchZeroPrevPos - touchOnePrevPos;
+                UnityEngine.Vector2 touchDelta = touchZero.position - touchOne.position;
 
-                float deltaMagDiff = touchDeltaMag.magnitude - prevTouchDeltaMag.magnitude;
+                float deltaMagDiff = touchDelta.magnitude - prevTouchDelta.magnitude;
 
                 // Spreading the fingers 20 px further apart in one frame cuts distance by 10. That
                 // is enough to cross the whole 10 to 15 range.
