@@ -62,9 +62,9 @@ public GameObject Dummy_zombies;
              // Example: timeleft 125.7 gives mins 2 and secs 5, shown as "02:05".
              float  mins =  Mathf.Floor(timeleft / 60);
              float secs =  Mathf.Floor(timeleft - (mins * 60));
-             timer.text = string.Format("{00:00}:{01:00}", mins, secs);
-             RemainingTimeComp.text = string.Format("{00:00}:{01:00}", mins, secs);
-             RemainingTimeOver.text = string.Format("{00:00}:{01:00}", mins, secs);
+             timer.text = string.Format("{0:00}:{1:00}", mins, secs);
+             RemainingTimeComp.text = string.Format("{0:00}:{1:00}", mins, secs);
+             RemainingTimeOver.text = string.Format("{0:00}:{1:00}", mins, secs);
 		     // gameover makes this run once; with timeScale 0, deltaTime is 0, so timeleft stops
 		     // falling.
 		     if(timeleft <= 0 && !gameover)
